@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Hands the seconds since the scene loaded to Do.
+/// </summary>
+public class GetTimeSinceLevelLoad : DoGameActions 
+{
+	public override void Do(params object[] args)
+	{
+		// The base Do drops its arguments, so the time value is not passed to the actions.
+		base.Do(Time.timeSinceLevelLoad);
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Inherits every id and adds none.
+/// </summary>
+public class LocalGameEventIDs : GameEventIDs 
+{
+	
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+using System.Collections;
+using UnionAssets.FLE;
+
+public class WPN_TextureLoader : EventDispatcher {
+
+	private string _url;
+
+	//--------------------------------------
+	// INITIALIZE
+	//--------------------------------------
+	public static WPN_TextureLoader Create() {
+		WPN_TextureLoader loader = new GameObject("WPN_TextureLoader").AddComponent<WPN_TextureLoader>();
+		
+		return loader;
+	}
+
+	public void LoadTexture(string url) {
+		_url = url;
+		StartCoroutine(LoadCoroutin());
+	}
+
+	/// <summary>
+	/// Waits for the request to finish, then dispatches "loaded" with the downloaded texture as
+	/// payload.
+	/// </summary>
+	private IEnumerator LoadCoroutin() {
+		WWW www = new WWW(_url);
+		yield return www;
+
+		dispatch("loaded", www.texture);
+	}
+	
+}
