@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// A pickup placed on bricks.
+/// </summary>
+public class Coin : MonoBehaviour
+{
+}

@@ -1,0 +1,7 @@
+public enum VariableType
+{
+	String,
+	Float,
+	Vector3,
+	Object
+}
