@@ -169,7 +169,7 @@ public class Ambient : MonoBehaviour
 				skyColor = Color.Lerp(skyColors[fromIndex], skyColors[toIndex], t);
 				equtorColor = Color.Lerp(equtorColors[fromIndex], equtorColors[toIndex], t);
 				groundColor = Color.Lerp(groundColors[fromIndex], groundColors[toIndex], t);
-				sunDirection = Quaternion.Slerp(Quaternion.Euler(sunDirections[fromIndex]), Quaternion.Euler(sunDirections[toIndex]), t) * Vector3.forward;
+				sunDirection = Quaternion.Slerp(Quaternion.Euler(sunDirections[fromIndex]), Quaternion.Euler(sunDirections[toIndex]), t).eulerAngles;
 				sunIntensity = Mathf.Lerp(sunIntensitys[fromIndex], sunIntensitys[toIndex], t);
 			});
             yield return new WaitForSeconds(5);

@@ -12,7 +12,7 @@ public class DoGameActions : GameAction
 
 	public override void Do(params object[] args)
 	{
-		DoQueue();
+		DoQueue(args);
 	}
 
 	protected void DoQueue(params object[] args )

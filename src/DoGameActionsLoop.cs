@@ -21,7 +21,8 @@ public class DoGameActionsLoop : DoGameActions
 
 	protected override IEnumerator DoQueueCoroutine(object[] args)
 	{
-		// Set before the base runs; the base sees it as already running and returns at once.
+		// Busy for the whole loop; cleared just before each pass only so that the base's guard lets
+		// the pass run.
 		isDoing = true;
 
 		if(option == Option.Finite)
@@ -29,7 +30,10 @@ public class DoGameActionsLoop : DoGameActions
 			// A loopCount of zero or less runs nothing.
 			while(curLoopCount < loopCount)
 			{
-				yield return StartCoroutine(base.DoQueueCoroutine(args));
+				isDoing = false;
+				Coroutine pass = StartCoroutine(base.DoQueueCoroutine(args));
+				isDoing = true;
+				yield return pass;
 
 				curLoopCount ++;
 			}
@@ -40,7 +44,10 @@ public class DoGameActionsLoop : DoGameActions
 			// Never ends on its own; only stopping the coroutines breaks out.
 			while(true)
 			{
-				yield return StartCoroutine(base.DoQueueCoroutine(args));
+				isDoing = false;
+				Coroutine pass = StartCoroutine(base.DoQueueCoroutine(args));
+				isDoing = true;
+				yield return pass;
 			}
 		}
 

@@ -96,8 +96,7 @@ public class DoGameActionsOnEventObsoleted : DoGameActions
 
 	protected virtual void OnEventReceivedObsoleted(string eventName, params object[] args)
 	{
-		// Args such as the collider are passed to Do, but the base Do starts the queue without
-		// them.
+		// Args such as the collider are passed to Do, which hands them on to the actions.
 		if(eventID == eventName)
 		{
 			Do(args);

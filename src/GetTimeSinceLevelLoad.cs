@@ -7,7 +7,7 @@ public class GetTimeSinceLevelLoad : DoGameActions
 {
 	public override void Do(params object[] args)
 	{
-		// The base Do drops its arguments, so the time value is not passed to the actions.
+		// The base Do hands the time on to the actions.
 		base.Do(Time.timeSinceLevelLoad);
 	}
 }

@@ -64,6 +64,7 @@ public abstract class LerpValue<T> : GameAction
 		// Captured once at start so the From and To blends stay fixed while playing.
 		startValue = startValueGetter;
 		normalizedTime = 0;
+		isRewinding = false;
 
 		PlayContinues();
 	}
@@ -71,7 +72,7 @@ public abstract class LerpValue<T> : GameAction
 	public void Rewind()
 	{
 		normalizedTime = 1;
-		// isRewinding is never cleared here, so a later PlayBack still runs backwards.
+		// PlayBack clears isRewinding again.
 		isRewinding = true;
 
 		PlayContinues();
@@ -97,7 +98,7 @@ public abstract class LerpValue<T> : GameAction
 		PlayBack();
 
 		// Keeps isDoing true until playback ends, so sequences wait for the animation.
-		CoroutineHelper.StopAndStartCoroutine(this, CoroutineUtility.WaitFor(()=>isPlaying, ()=> {
+		CoroutineHelper.StopAndStartCoroutine(this, CoroutineUtility.WaitFor(()=>!isPlaying, ()=> {
 			isDoing = false;
 		}));
 	}

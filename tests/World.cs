@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -47,5 +48,33 @@ public abstract class World : IDisposable
 	protected static void Steps(float seconds)
 	{
 		Host.Step((int)Math.Round(seconds * 30));
+	}
+
+	/// <summary>
+	/// Steps until the condition holds, 30 seconds at the most; false if it never did.
+	/// </summary>
+	protected static bool StepUntil(Func<bool> condition)
+	{
+		for (int i = 0; i < 900; i++)
+		{
+			if (condition()) return true;
+			Host.Step();
+		}
+		return condition();
+	}
+
+	/// <summary>
+	/// Restarts the game as the title does and returns the main player once Level01 is loaded.
+	/// </summary>
+	protected static Player StartLevel()
+	{
+		GameManager.Instance.RestartGame();
+		Host.Step();
+		return PlayerManager.Instance.mainPlayer;
+	}
+
+	protected static GameObject Named(string name)
+	{
+		return UnityEngine.Object.FindObjectsOfType<Transform>().First(t => t.name == name).gameObject;
 	}
 }

@@ -371,7 +371,7 @@ namespace UnityEngine
 				foreach (var f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 				{
 					bool serialized = f.IsPublic || f.IsDefined(typeof(SerializeField)) || !(to is Component);
-					if (!serialized || f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+					if (!serialized || f.IsDefined(typeof(NonSerializedAttribute)) || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
 					object value;
 					if (CopyValue(f.GetValue(from), map, out value)) f.SetValue(to, value);
 				}
