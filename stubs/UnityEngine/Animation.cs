@@ -48,7 +48,6 @@ namespace UnityEngine
 		Keyframe[] m_keys;
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
 		public Keyframe[] keys { get { return (Keyframe[])m_keys.Clone(); } set { m_keys = value.OrderBy(k => k.time).ToArray(); } }
-		public int length { get { return m_keys.Length; } }
 
 		public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
 		{

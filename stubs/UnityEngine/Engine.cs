@@ -12,7 +12,6 @@ namespace UnityEngine
 	{
 		public static float deltaTime { get; internal set; }
 		public static int frameCount { get; internal set; }
-		public static float time { get { return (float)Host.s_time; } }
 		public static float timeSinceLevelLoad { get { return (float)(Host.s_time - Host.s_levelLoadTime); } }
 	}
 

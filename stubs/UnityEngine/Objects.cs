@@ -29,7 +29,6 @@ namespace UnityEngine
 		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.m_destroyed; }
 		public override bool Equals(object o) { return ReferenceEquals(this, o); }
 		public override int GetHashCode() { return base.GetHashCode(); }
-		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
 		/// <summary>
 		/// Plain objects (a Mesh, a clip) are copied; GameObjects and Components through Host.Clone.
@@ -55,7 +54,6 @@ namespace UnityEngine
 		}
 
 		public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
-		public static Object FindObjectOfType(Type type) { return Host.Components().FirstOrDefault(type.IsInstanceOfType); }
 		public static T[] FindObjectsOfType<T>() where T : Object { return Host.Components().OfType<T>().ToArray(); }
 	}
 
@@ -66,7 +64,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -75,7 +72,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return (Transform)m_components[0]; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return m_activeSelf; } }
 		public bool activeInHierarchy { get { return !m_destroyed && m_activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		/// <summary>
@@ -159,7 +155,7 @@ namespace UnityEngine
 		public static T CreateInstance<T>() where T : ScriptableObject, new() { return new T { name = typeof(T).Name }; }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		Vector3 m_localPosition, m_localScale = Vector3.one;
 		Quaternion m_localRotation = Quaternion.identity;
@@ -168,9 +164,6 @@ namespace UnityEngine
 
 		public Transform parent { get { return m_parent; } set { SetParent(value, true); } }
 		public Transform root { get { return m_parent == null ? this : m_parent.root; } }
-		public int childCount { get { return m_children.Count; } }
-		public Transform GetChild(int index) { return m_children[index]; }
-		public IEnumerator GetEnumerator() { return m_children.ToList().GetEnumerator(); }
 
 		public void SetParent(Transform value, bool worldPositionStays)
 		{
@@ -204,7 +197,6 @@ namespace UnityEngine
 		public Quaternion localRotation { get { return m_localRotation; } set { m_localRotation = value; } }
 		public Vector3 localScale { get { return m_localScale; } set { m_localScale = value; } }
 		public Vector3 localEulerAngles { get { return m_localRotation.eulerAngles; } set { m_localRotation = Quaternion.Euler(value); } }
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return m_parent == null ? m_localScale : Vector3.Scale(m_parent.lossyScale, m_localScale); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 

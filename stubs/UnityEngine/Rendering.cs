@@ -142,7 +142,6 @@ namespace UnityEngine
 		public bool isDone { get { return m_load.IsCompleted; } }
 		public override bool keepWaiting { get { return !isDone; } }
 		public byte[] bytes { get { return m_load.Status == TaskStatus.RanToCompletion ? m_load.Result : new byte[0]; } }
-		public string error { get { return m_load.IsFaulted ? m_load.Exception.InnerException.Message : null; } }
 
 		/// <summary>
 		/// A texture of the PNG's size, read from its header (8 x 8 when the data is no PNG).
