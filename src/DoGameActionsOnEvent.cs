@@ -31,10 +31,18 @@ public abstract class DoGameActionsOnEvent : DoGameActions
 	}
 
 	/// <summary>
-	/// Empty so subclasses can override and call the base safely.
+	/// Subscribes the selected event as OnEnable does, so that a handler's own events raised in its
+	/// Awake already reach Do.
 	/// </summary>
 	protected virtual void Awake()
 	{
+		GameEvent ev = GetSelectedEvent();
+
+		if(ev != null)
+		{
+			// AddListener ignores repeats, so the OnEnable that follows adds nothing.
+			ev.AddListener(Do);
+		}
 	}
 
 	protected override void OnEnable()

@@ -20,7 +20,7 @@ public class DoGameActionsOnEventObsoleted : DoGameActions
 
 	protected void Start()
 	{
-		
+		OnEventReceivedObsoleted(EventIDs.MonoBehaviour.OnStart);
 	}
 
 	protected override void OnEnable()

@@ -61,14 +61,14 @@ public class AnimateProperties : GameAction
 						// Kept above zero because the tangents are divided by it below.
 						_property.durationMultiplier         = Mathf.Max(0.001f, _property.durationMultiplier);
 						Keyframe[] _keys                     = _property.curve.keys;
-						// Stretching time by k divides slopes by k. With a multiplier of 2, a key
-						// at 0.5 moves to 1.0 and a tangent of 4 becomes 2.
+						// Stretching time by k and values by v multiplies slopes by v / k. With
+						// multipliers of 2, a key at 0.5 moves to 1.0 and a tangent of 4 stays 4.
 						for(int i = 0; i < _keys.Length; i++)
 						{
 							_keys[i].value                  *= _property.valueMultiplier;
 							_keys[i].time                   *= _property.durationMultiplier;
-							_keys[i].inTangent              /= _property.durationMultiplier;
-							_keys[i].outTangent             /= _property.durationMultiplier;
+							_keys[i].inTangent              *= _property.valueMultiplier / _property.durationMultiplier;
+							_keys[i].outTangent             *= _property.valueMultiplier / _property.durationMultiplier;
 						}
 						// The scaled keys are written back, so the property's curve holds the
 						// scaled values afterwards.
@@ -76,8 +76,8 @@ public class AnimateProperties : GameAction
 
 						// Makes the path relative to root by dropping root's name and a leading
 						// separator. An empty path binds to root itself.
-						string path                          = _property.comp.transform.GetPathInHierarchy(".", root).Replace(root.name, string.Empty);
-						if (path.Length > 0 && path[0] == '.')
+						string path                          = _property.comp.transform.GetPathInHierarchy("/", root).Replace(root.name, string.Empty);
+						if (path.Length > 0 && path[0] == '/')
 						{
 							path                             = path.Remove(0, 1);
 						}

@@ -172,7 +172,7 @@ public class GameActionTests : World
 	[Fact]
 	public void DoGameActionOnSelfMonoBehaviourEvent_RunsOnLifecycleClickAndTriggerWithTheCollider()
 	{
-		var probes = Build(() => new[] { "onStart", "onLMBDown", "onTriggerEnter" }.Select(id =>
+		var probes = Build(() => new[] { "onAwake", "onLMBDown", "onTriggerEnter" }.Select(id =>
 		{
 			var self = Chain<DoGameActionOnSelfMonoBehaviourEvent>(Add<Probe>());
 			Scenes.Box(self.gameObject, Vector3.one, true);
@@ -221,7 +221,7 @@ public class GameActionTests : World
 	[Fact]
 	public void DoGameActionsOnEventObsoleted_SplitsTriggersOfThePlayerFromOthers()
 	{
-		var chains = Build(() => new[] { EventIDs.MonoBehaviour.OnTriggerEnter, EventIDs.MonoBehaviour.OnTriggerEnterPlayerOnly, EventIDs.MonoBehaviour.OnBecameVisible }.Select(id =>
+		var chains = Build(() => new[] { EventIDs.MonoBehaviour.OnTriggerEnter, EventIDs.MonoBehaviour.OnTriggerEnterPlayerOnly, EventIDs.MonoBehaviour.OnBecameVisible, EventIDs.MonoBehaviour.OnStart }.Select(id =>
 		{
 			var chain = Chain<DoGameActionsOnEventObsoleted>(Add<Probe>());
 			chain.eventID = id;
@@ -238,7 +238,7 @@ public class GameActionTests : World
 		chains[2].gameObject.SendMessage("OnBecameVisible");
 
 		var probes = chains.Select(c => (Probe)c.actions[0]).ToArray();
-		Assert.Equal(new[] { 1, 1, 1 }, probes.Select(p => p.calls.Count));
+		Assert.Equal(new[] { 1, 1, 1, 1 }, probes.Select(p => p.calls.Count));
 		Assert.Same(enemy, probes[0].last);
 		Assert.Same(player, probes[1].last);
 	}
@@ -623,15 +623,20 @@ public class GameActionTests : World
 		var root = new GameObject("Root").transform;
 		var body = new GameObject("Body").transform;
 		body.parent = root;
+		var hand = new GameObject("Hand").transform;
+		hand.parent = body;
 		var animate = Add<AnimateProperties>();
 		animate.root = root;
-		animate.properties = new[] { new AnimateProperties.Property { name = "m_LocalPosition.y", comp = body, curve = AnimationCurve.Linear(0, 0, 1, 1), durationMultiplier = 2, valueMultiplier = 3 } };
+		animate.properties = new[] {
+			new AnimateProperties.Property { name = "m_LocalPosition.y", comp = body, curve = AnimationCurve.Linear(0, 0, 1, 1), durationMultiplier = 2, valueMultiplier = 3 },
+			new AnimateProperties.Property { name = "m_LocalPosition.x", comp = hand, curve = AnimationCurve.Linear(0, 0, 1, 2), durationMultiplier = 3, valueMultiplier = 0.5f } };
 		animate.Do();
-		Steps(1);
-		Assert.InRange(body.localPosition.y, 1.3f, 1.7f);
+		Steps(0.75f);
+		Assert.InRange(hand.localPosition.x, 0.2f, 0.3f);
 		Assert.True(animate.isDoing);
-		Steps(1.2f);
+		Steps(2.5f);
 		Assert.Equal(3, body.localPosition.y, 3);
+		Assert.Equal(1, hand.localPosition.x, 3);
 		Assert.False(animate.isDoing);
 	}
 

@@ -46,6 +46,7 @@ public class ServiceTests : World
 	[Fact]
 	public void RateButtonAndMobilePluginManager_ReachTheirStandIns()
 	{
+		UniRate.Instance.enabled = false;
 		Host.Click(GameOverButton("RateButton"));
 		Assert.Contains("UniRate: no network, no rating prompt", logs);
 		Assert.Contains("UM_AdManager: banner 1 shown (no network, no ad)", logs);

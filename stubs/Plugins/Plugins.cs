@@ -75,9 +75,9 @@ namespace Umeng
 	}
 }
 
-public class UniRate : MonoBehaviour
+public class UniRate : SA_Singleton<UniRate>
 {
-	public static UniRate Instance { get { return FindObjectOfType<UniRate>() ?? new GameObject("UniRate").AddComponent<UniRate>(); } }
+	public static UniRate Instance { get { return instance; } }
 	/// <summary>
 	/// No network: no prompt is shown.
 	/// </summary>
