@@ -30,7 +30,7 @@ public static class Extensions
 	}
 
 	/// <summary>
-	/// The names from root down to the transform, joined by separator, for example "Root.Body.Eye".
+	/// The names from root down to the transform, joined by separator, for example "Root/Body/Eye".
 	/// </summary>
 	public static string GetPathInHierarchy(this Transform transform, string separator, Transform root)
 	{

@@ -88,12 +88,7 @@ namespace UnityEngine
 		/// </summary>
 		public static void Reset()
 		{
-			foreach (var go in s_objects.Where(o => !o.transform.root.gameObject.m_asset).ToArray())
-			{
-				go.m_destroyed = true;
-				foreach (var c in go.m_components) c.m_destroyed = true;
-				s_objects.Remove(go);
-			}
+			foreach (var go in s_objects.Where(o => !o.transform.root.gameObject.m_asset).ToArray()) Forget(go);
 			s_coroutines.Clear(); s_destroyQueue.Clear(); s_timedDestroys.Clear(); s_scenes.Clear(); Physics.s_contacts.Clear();
 			s_time = s_levelLoadTime = 0;
 			s_pendingLevel = s_guiPress = s_pendingGuiPress = null;
@@ -245,12 +240,17 @@ namespace UnityEngine
 			foreach (var c in Hierarchy(go).SelectMany(o => o.m_components).ToList())
 				if (c.m_awoken && !go.m_asset) Send(c, "OnDestroy");
 			go.transform.parent = null;
-			foreach (var o in Hierarchy(go).ToList())
-			{
-				o.m_destroyed = true;
-				foreach (var c in o.m_components) c.m_destroyed = true;
-				s_objects.Remove(o);
-			}
+			foreach (var o in Hierarchy(go).ToList()) Forget(o);
+		}
+
+		/// <summary>
+		/// Marks the object and its components destroyed and drops it from the world, sending nothing.
+		/// </summary>
+		static void Forget(GameObject go)
+		{
+			go.m_destroyed = true;
+			foreach (var c in go.m_components) c.m_destroyed = true;
+			s_objects.Remove(go);
 		}
 
 		static IEnumerable<GameObject> Hierarchy(GameObject go)
@@ -330,15 +330,13 @@ namespace UnityEngine
 			var go = original as GameObject ?? (original as Component)?.gameObject;
 			if (go == null) return original.CloneObject();
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-			var outer = s_deferred;
-			s_deferred = new List<Component>();
-			var copy = CopyHierarchy(go, map);
-			foreach (var pair in map.ToList())
-				if (pair.Key is Component from && !(from is Transform)) CopyFields(from, pair.Value, from.GetType(), map);
-			if (place != null) { copy.transform.position = place.Item1; copy.transform.rotation = place.Item2; }
-			var built = s_deferred;
-			s_deferred = outer;
-			foreach (var c in built) Wake(c);
+			Build(() =>
+			{
+				var copy = CopyHierarchy(go, map);
+				foreach (var pair in map.ToList())
+					if (pair.Key is Component from && !(from is Transform)) CopyFields(from, pair.Value, from.GetType(), map);
+				if (place != null) { copy.transform.position = place.Item1; copy.transform.rotation = place.Item2; }
+			});
 			return (Object)map[original];
 		}
 
