@@ -322,11 +322,12 @@ public class SetTransformSize : GameAction
 public class SetTextOnGlocalVariableChanged : MonoBehaviour {
 	public string key;
 	public UnityEngine.UI.Text text;
+	System.Action<string, object> m_onValueChanged;
 
 	void Awake()
 	{
 		// The lambda's key parameter hides the field, hence this.key.
-		Singleton<GlobalVariableManager>.Instance.onValueChanged += (key, value) => 
+		Singleton<GlobalVariableManager>.Instance.onValueChanged += m_onValueChanged = (key, value) => 
 			{
 				if (key == this.key) 
 				{
@@ -334,16 +335,24 @@ public class SetTextOnGlocalVariableChanged : MonoBehaviour {
 				}
 			};
 	}
+
+	void OnDestroy()
+	{
+		// The manager may already be gone during shutdown.
+		if (Singleton<GlobalVariableManager>.Instance != null)
+			Singleton<GlobalVariableManager>.Instance.onValueChanged -= m_onValueChanged;
+	}
 }
 
 public class SetTransformSizeOnGlobalVariableChanged : MonoBehaviour
 {
 	public Transform target;
 	public string key;
+	System.Action<string, object> m_onValueChanged;
 
 	void Awake()
 	{
-		Singleton<GlobalVariableManager>.Instance.onValueChanged += (key, value) => 
+		Singleton<GlobalVariableManager>.Instance.onValueChanged += m_onValueChanged = (key, value) => 
 			{
 				// Only float values are applied; all others are ignored.
 				if (key == this.key && value is float)
@@ -352,6 +361,13 @@ public class SetTransformSizeOnGlobalVariableChanged : MonoBehaviour
 					target.localScale = new Vector3(val, val, val);
 				}
 			};
+	}
+
+	void OnDestroy()
+	{
+		// The manager may already be gone during shutdown.
+		if (Singleton<GlobalVariableManager>.Instance != null)
+			Singleton<GlobalVariableManager>.Instance.onValueChanged -= m_onValueChanged;
 	}
 }
 
@@ -415,9 +431,14 @@ public class TextureEffector : MonoBehaviour
 		this.blurSize                                        = blurSize;
 		this.Apply();
 
+		// Taken off the camera before a previous target is restored, so the setter neither
+		// releases it nor hands out a fresh texture in its place.
+		var rendered                                         = result;
+		if (cachedTarget != null)
+			cam.targetTexture                                = null;
 		this.target                                          = cachedTarget;
 		this.blurSize                                        = cachedBlurSize;
-        return result;
+        return rendered;
 	}
 
 	[SerializeField]
@@ -530,7 +551,7 @@ public class TextureEffector : MonoBehaviour
 			_effector.transform.parent                       = parent;
 			_effector.transform.localPosition                = Vector3.zero;
 			_effector.transform.localScale                   = Vector3.one;
-			_effector.transform.localEulerAngles             = Vector3.one;
+			_effector.transform.localEulerAngles             = Vector3.zero;
 		}
 		return _effector;
 	}
@@ -551,6 +572,8 @@ public class TextureEffector : MonoBehaviour
 
 		GL.PushMatrix();
 		GL.LoadOrtho();
+		var matrix                                           = Matrix4x4.TRS(tsm.localPosition + Vector3.one * 0.5f, tsm.localRotation, tsm.localScale * 0.5f);
+		GL.MultMatrix(matrix);
 		mat.SetPass(0);
 		GL.Begin(GL.QUADS);
 		GL.TexCoord2(0, 1);
@@ -561,9 +584,6 @@ public class TextureEffector : MonoBehaviour
 		GL.Vertex3(1, -1, 0.1f);
 		GL.TexCoord2(0, 0);
 		GL.Vertex3(-1, -1, 0.1f);
-
-		var matrix                                           = Matrix4x4.TRS(tsm.localPosition + Vector3.one * 0.5f, tsm.localRotation, tsm.localScale * 0.5f);
-		GL.MultMatrix(matrix);
 		GL.End();
 		GL.PopMatrix();
 

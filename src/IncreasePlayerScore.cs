@@ -5,11 +5,10 @@ using UnityEngine;
 /// </summary>
 public class IncreasePlayerScore : GameAction 
 {
-	public float value;
+	public float value = 1;
 	public override void Do(params object[] args)
 	{
-		// Always adds 1; the value field is not read.
-		Singleton<PlayerManager>.Instance.score +=1;
+		Singleton<PlayerManager>.Instance.score +=value;
 	}
 
 }

@@ -14,8 +14,14 @@ public class OnGlobalVariableChanged : MonoBehaviour
 
 	void Awake()
 	{
-		// Never unsubscribes, so the manager keeps calling this object after it is destroyed.
 		Singleton<GlobalVariableManager>.Instance.onValueChanged += OnChanged;
+	}
+
+	void OnDestroy()
+	{
+		// The manager may already be gone during shutdown.
+		if (Singleton<GlobalVariableManager>.Instance != null)
+			Singleton<GlobalVariableManager>.Instance.onValueChanged -= OnChanged;
 	}
 
 	void OnChanged(string key, object obj)

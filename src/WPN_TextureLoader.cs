@@ -22,13 +22,15 @@ public class WPN_TextureLoader : EventDispatcher {
 
 	/// <summary>
 	/// Waits for the request to finish, then dispatches "loaded" with the downloaded texture as
-	/// payload.
+	/// payload, or with null when the request failed, and destroys the loader.
 	/// </summary>
 	private IEnumerator LoadCoroutin() {
 		WWW www = new WWW(_url);
 		yield return www;
 
-		dispatch("loaded", www.texture);
+		dispatch("loaded", www.error == null ? www.texture : null);
+		www.Dispose();
+		Destroy(gameObject);
 	}
 	
 }

@@ -344,7 +344,7 @@ public class GameActionTests : World
 		var text = Add<Text>();
 		var size = new GameObject("Size");
 		var changes = new List<object>();
-		Build(() =>
+		var listeners = Build(() =>
 		{
 			var onChanged = Add<OnGlobalVariableChanged>();
 			onChanged.key = "hp";
@@ -355,7 +355,7 @@ public class GameActionTests : World
 			var showSize = Add<SetTransformSizeOnGlobalVariableChanged>();
 			showSize.key = "hp";
 			showSize.target = size.transform;
-			return 0;
+			return new Component[] { onChanged, showText, showSize };
 		});
 		var define = Add<DefineGlobalVariableFloat>();
 		define.key = "hp";
@@ -376,8 +376,15 @@ public class GameActionTests : World
 		Assert.Equal(Vector3.one * 3, size.transform.localScale);
 		set.Do();
 		set.Do();
+		foreach (var listener in listeners)
+			Object.Destroy(listener.gameObject);
+		Host.Step();
+		set.floatValue = 7;
+		set.Do();
 
 		Assert.Equal(new object[] { 3f, 5f, 5f }, changes);
+		Assert.Equal("5", text.text);
+		Assert.Equal(Vector3.one * 5, size.transform.localScale);
 	}
 
 	[Fact]

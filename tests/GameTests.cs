@@ -299,9 +299,12 @@ public class GameTests : World
 		manager.score = 1;
 		Assert.Equal(2, manager.bestScore);
 		manager.score = 3;
+		var increase = new GameObject("Coin").AddComponent<IncreasePlayerScore>();
+		increase.value = 2;
+		increase.Do();
 
-		Assert.Equal(new[] { "1 after 0", "3 after 1" }, seen);
-		Assert.Equal(3, manager.bestScore);
+		Assert.Equal(new[] { "1 after 0", "3 after 1", "5 after 3" }, seen);
+		Assert.Equal(5, manager.bestScore);
 	}
 
 	[Fact]

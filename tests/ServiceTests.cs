@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -114,9 +115,12 @@ public class ServiceTests : World
 		Assert.Equal(new[] { 360, 640 }, new[] { image.texture.width, image.texture.height });
 		var effector = Object.FindObjectOfType<TextureEffector>();
 		Assert.Same(effector.GetComponent<Camera>().targetTexture, image.texture);
+		typeof(TextureEffector).GetField("m_target", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(effector, new Texture2D(64, 64));
 
 		var blurred = TextureEffector.instance.Blur(new Texture2D(30, 20), 0.25f);
+		Host.Step();
 		Assert.Equal(new[] { 30, 20 }, new[] { blurred.width, blurred.height });
+		Assert.True(blurred != null);
 	}
 
 	[Fact]
@@ -196,14 +200,17 @@ public class ServiceTests : World
 			server.Prefixes.Add(url);
 			server.Start();
 			server.GetContextAsync().ContinueWith(t => { t.Result.Response.OutputStream.Write(png, 0, png.Length); t.Result.Response.Close(); });
-			foreach (var source in new[] { file, url + "jelly.png" })
+			foreach (var source in new[] { file, url + "jelly.png", file + ".missing" })
 			{
-				Texture2D loaded = null;
+				object loaded = "none";
 				var loader = WPN_TextureLoader.Create();
-				loader.addEventListener("loaded", data => loaded = (Texture2D)data);
+				loader.addEventListener("loaded", data => loaded = data);
 				loader.LoadTexture(source);
-				Assert.True(StepUntil(() => { System.Threading.Thread.Sleep(5); return loaded != null; }));
-				Assert.Equal(new[] { 3, 2 }, new[] { loaded.width, loaded.height });
+				Assert.True(StepUntil(() => { System.Threading.Thread.Sleep(5); return loader == null; }));
+				if (source.EndsWith(".missing"))
+					Assert.Null(loaded);
+				else
+					Assert.Equal(new[] { 3, 2 }, new[] { ((Texture2D)loaded).width, ((Texture2D)loaded).height });
 			}
 		}
 	}

@@ -132,16 +132,22 @@ namespace UnityEngine
 	/// <summary>
 	/// Reads a file path, a file:// URL or a loopback http URL in the background.
 	/// </summary>
-	public class WWW : CustomYieldInstruction
+	public class WWW : CustomYieldInstruction, IDisposable
 	{
+		HttpClient m_client = new HttpClient();
 		Task<byte[]> m_load;
 		public WWW(string url)
 		{
-			m_load = url.StartsWith("http") ? new HttpClient().GetByteArrayAsync(url) : Task.Run(() => File.ReadAllBytes(url.StartsWith("file://") ? new Uri(url).LocalPath : url));
+			m_load = url.StartsWith("http") ? m_client.GetByteArrayAsync(url) : Task.Run(() => File.ReadAllBytes(url.StartsWith("file://") ? new Uri(url).LocalPath : url));
 		}
 		public bool isDone { get { return m_load.IsCompleted; } }
 		public override bool keepWaiting { get { return !isDone; } }
 		public byte[] bytes { get { return m_load.Status == TaskStatus.RanToCompletion ? m_load.Result : new byte[0]; } }
+		/// <summary>
+		/// The failure's message, or null once the data is in.
+		/// </summary>
+		public string error { get { return m_load.IsFaulted ? m_load.Exception.InnerException.Message : null; } }
+		public void Dispose() { m_client.Dispose(); }
 
 		/// <summary>
 		/// A texture of the PNG's size, read from its header (8 x 8 when the data is no PNG).
