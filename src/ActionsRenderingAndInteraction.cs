@@ -494,7 +494,7 @@ public class TextureEffector : MonoBehaviour
 			// blur off.
 			m_blurSize                                       = Mathf.Clamp01(value);
 			blur.blurSpread                                  = m_blurSize * 2;
-			blur.enabled                                     = !(m_blurSize == 0);
+			blur.enabled                                     = m_blurSize != 0;
 		}
 	}
 
@@ -511,7 +511,7 @@ public class TextureEffector : MonoBehaviour
 			m_color                                          = value;
 			mat.SetColor("_Color", m_color);
 			// A fully transparent color stops rendering.
-			renderable                                       = !(m_color.a == 0);
+			renderable                                       = m_color.a != 0;
 		}
 	}
 
@@ -567,7 +567,7 @@ public class TextureEffector : MonoBehaviour
 	
 	void OnPostRender ()
 	{
-		if (renderable == false)
+		if (!renderable)
 			return;
 
 		GL.PushMatrix();

@@ -49,7 +49,7 @@ public class BrickObsoleted : MonoBehaviour {
 
 			// Clones the mesh so vertex edits leave the asset and other bricks alone; the collider
 			// uses the clone.
-			mf.sharedMesh = Object.Instantiate(mf.sharedMesh) as Mesh;
+			mf.sharedMesh = Object.Instantiate(mf.sharedMesh);
 			vertices = mf.sharedMesh.vertices;
             mc.sharedMesh = mf.sharedMesh;
 			// Order matters: topHeight reads both slope heights, still zero here, so both become

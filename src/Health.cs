@@ -31,9 +31,8 @@ public class Health : MonoBehaviour
         }
         set
         {
-            float orig = value;
             // For example, with maxHp 1, setting 5 stores 1 and setting -3 stores 0.
-            float newValue = Mathf.Clamp(orig, 0, maxHp);
+            float newValue = Mathf.Clamp(value, 0, maxHp);
 
             if (m_curHp != newValue)
             {

@@ -47,8 +47,7 @@ public class Player : MonoBehaviour
     /// </summary>
     public static Player Create()
     {
-        var player = GameObject.Instantiate(GameResources.player) as Player;
-        return player;
+        return GameObject.Instantiate(GameResources.player);
     }
 
     #endregion Methods

@@ -13,7 +13,7 @@ public class SingletonManager : Singleton<SingletonManager>
     /// </summary>
     public MonoBehaviour GetInstanceByType(string typeName)
     {
-        if (singletons.ContainsKey(typeName) == true)
+        if (singletons.ContainsKey(typeName))
         {
             return singletons[typeName];
         }

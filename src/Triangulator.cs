@@ -81,7 +81,7 @@ public class Triangulator
 
                 // output Triangle
                 indices.Add(a);
-                indices.Add(V[v]);
+                indices.Add(b);
                 indices.Add(c);
 
                 m++;

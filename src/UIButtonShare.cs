@@ -27,8 +27,7 @@ public class UIButtonShare : UIButtonAction
         // Frame waits separate the capture, share and cleanup steps.
         yield return 0;
 
-        string site = string.Empty;
-        site = "https://play.google.com/store/apps/details?id="
+        string site = "https://play.google.com/store/apps/details?id="
             + UniRatePlugin.GetPackageName();
         string scoreString = PlayerManager.Instance.bestScore.ToString();
         string applicationName = UniRatePlugin.GetApplicationName();

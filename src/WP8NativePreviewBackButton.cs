@@ -10,9 +10,7 @@ public class WP8NativePreviewBackButton : WPNFeaturePreview {
 	
 	public static WP8NativePreviewBackButton Create() {
 		
-		WP8NativePreviewBackButton loader = new GameObject("BackButton").AddComponent<WP8NativePreviewBackButton>();
-		
-		return loader;
+		return new GameObject("BackButton").AddComponent<WP8NativePreviewBackButton>();
 	}
 	
 	/// <summary>

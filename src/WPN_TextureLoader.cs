@@ -10,9 +10,7 @@ public class WPN_TextureLoader : EventDispatcher {
 	// INITIALIZE
 	//--------------------------------------
 	public static WPN_TextureLoader Create() {
-		WPN_TextureLoader loader = new GameObject("WPN_TextureLoader").AddComponent<WPN_TextureLoader>();
-		
-		return loader;
+		return new GameObject("WPN_TextureLoader").AddComponent<WPN_TextureLoader>();
 	}
 
 	public void LoadTexture(string url) {
